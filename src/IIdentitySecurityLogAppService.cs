@@ -1,0 +1,3 @@
+namespace Volo.Abp.Identity;
+
+public interface IIdentitySecurityLogAppService;
